@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class AssumePosition : MonoBehaviour {
+
+    public GameObject host;
+	
+	void Update ()
+    {
+        // Follows the host's position each frame but not its rotation.
+        transform.position = new Vector3(host.transform.position.x, host.transform.position.y, host.transform.position.z);
+	}
+}
