@@ -24,7 +24,7 @@ public class GPGManager : MonoBehaviour
 
     void Start()
     {
-        ZPlayerPrefs.Initialize("YOUR_PREFS_PASSWORD", "YOUR_PREFS_SALT");
+        ZPlayerPrefs.Initialize("PLACEHOLDER_PASSWORD", "PLACEHOLDER_SALT");
 
         // map4HS is private and never assigned, so it is always 0 here.
         score = ZPlayerPrefs.GetInt("Heli4", map4HS, true);

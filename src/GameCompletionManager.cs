@@ -24,7 +24,7 @@ public class GameCompletionManager : MonoBehaviour {
     
     // Use this for initialization
     void Awake() {
-        ZPlayerPrefs.Initialize("YOUR_PREFS_PASSWORD", "YOUR_PREFS_SALT");
+        ZPlayerPrefs.Initialize("PLACEHOLDER_PASSWORD", "PLACEHOLDER_SALT");
 
         // Each map object must carry both a Button and a Text. GameObject.Find only sees active
         // objects, and a missing one throws here.

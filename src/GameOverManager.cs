@@ -41,7 +41,7 @@ public class GameOverManager : MonoBehaviour
 
     void Start()
     {
-        ZPlayerPrefs.Initialize("YOUR_PREFS_PASSWORD", "YOUR_PREFS_SALT");
+        ZPlayerPrefs.Initialize("PLACEHOLDER_PASSWORD", "PLACEHOLDER_SALT");
 
         dead = false;
         exit = false;

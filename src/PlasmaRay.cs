@@ -26,7 +26,7 @@ public class PlasmaRay : MonoBehaviour
     void Awake()
     {
 
-        shootableMask = LayerMask.GetMask(new string[] { "" });
+        shootableMask = LayerMask.GetMask(new string[] { "Shootable" });
         gunLine = GetComponent<LineRenderer>();
     }
 
@@ -62,7 +62,7 @@ public class PlasmaRay : MonoBehaviour
         if (Physics.Raycast(shootRay, out shootHit, range, shootableMask))
         {
             // Try and find an EnemyHealth script on the gameobject hit.
-            EnemyHealth enemyHealth = shootHit.collider.GetComponent<EnemyHealth>();
+            f_EnemyHealth enemyHealth = shootHit.collider.GetComponent<f_EnemyHealth>();
 
             // If the EnemyHealth component exist...
             if (enemyHealth != null)

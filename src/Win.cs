@@ -64,7 +64,7 @@ public class Win : MonoBehaviour
     void Start()
     {
         // State all values as initialized, needs only be done once per PC
-        ZPlayerPrefs.Initialize("YOUR_PREFS_PASSWORD", "YOUR_PREFS_SALT");
+        ZPlayerPrefs.Initialize("PLACEHOLDER_PASSWORD", "PLACEHOLDER_SALT");
         bl.Play();
 
         // The four Invoke timers are independent; with the default values winDelay, launchDelay

@@ -100,6 +100,11 @@ canvas.enabled = false;
 		Time.timeScale = 0;
 	}
 
+	void DelayInterstitial()
+	{
+		GameObject.Find("AdManager").GetComponent<AdManager>().Show();
+	}
+
 	public void Replay()
 	{
 		foreach (UnitOnScreen unit in units)

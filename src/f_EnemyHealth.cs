@@ -20,7 +20,7 @@ public class f_EnemyHealth : MonoBehaviour
     ParticleSystem flash;
 
 
-    private float m_CurrentHealth;
+    public float m_CurrentHealth;
     private float third;
 
     bool apQuit;
