@@ -368,11 +368,12 @@ namespace UnityEngine
                     pairs.Add(new[] { a, b, contacts.Contains(key) ? a : null });
                 }
             contacts = now;
+            // The side that came into the scene later, a shot say, is told first.
             foreach (Collider[] p in pairs)
             {
                 string message = p[2] == null ? "OnTriggerEnter" : "OnTriggerStay";
-                foreach (Behaviour b in p[0].GetComponents<Behaviour>()) if (!b.destroyed) Send(b, message, p[1]);
                 foreach (Behaviour b in p[1].GetComponents<Behaviour>()) if (!b.destroyed) Send(b, message, p[0]);
+                foreach (Behaviour b in p[0].GetComponents<Behaviour>()) if (!b.destroyed) Send(b, message, p[1]);
             }
         }
 
