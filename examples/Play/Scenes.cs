@@ -375,6 +375,7 @@ public static class Scenes
         cameraRig.AddComponent<AssumePosition>().host = aim;
         GameObject persp = Make("CameraPersp", cameraRig.transform, 0f, 15f, -12f);
         persp.tag = "MainCamera";
+        persp.transform.rotation = Quaternion.LookRotation(new Vector3(0f, -15f, 12f));
         persp.AddComponent<Camera>();
         persp.AddComponent<ColorCorrectionCurves>();
         persp.AddComponent<ExplodeShake>();

@@ -106,6 +106,7 @@ public class CombatTests : GameTest
         Assert.Equal("Enemy", GameObject.Find("Gatling").tag);
         Assert.True(Get<Turret>("Gatling").active);
         Assert.Same(Player.transform, Get<Turret>("Gatling").Target);
+        Assert.True(Quaternion.Angle(Camera.main.transform.rotation, GameObject.Find("HealthCanvas").transform.rotation) < 5f);
         Play("wait 2");
         Assert.True(Get<Rotate>("Barrels").totalRotation >= 0f && Get<Rotate>("Barrels").running);
 
@@ -114,6 +115,8 @@ public class CombatTests : GameTest
         Assert.Null(GameObject.Find("Gatling"));
         Assert.Equal("0 KILLS", TextOf("KillCount"));
         Assert.True(Get<Turret2>("Launcher").active);
+        Assert.True(Get<AudioSource>("SoundZone").isPlaying);
+        Assert.True(GameObject.Find("Plane").transform.position.x > -40f);
 
         Play("wait 2.5");
         Assert.True(Get<Drone>("Drone").enabled);
@@ -164,6 +167,10 @@ public class CombatTests : GameTest
         Spawn(Get<PlayerBullets>("PlayerHeli").shot, turret.transform.position);
         Play("wait 0.05");
         Assert.Equal(60f, turret.m_CurrentHealth);
+        int bullets = Count("BulletHeli(Clone)");
+        Spawn(Get<PlayerBullets>("PlayerHeli").shot, GameObject.Find("Armor").transform.position - new Vector3(0f, 0f, 0.5f));
+        Play("wait 0.02");
+        Assert.Equal(bullets, Count("BulletHeli(Clone)"));
 
         Get<UnitOnScreen>("Launcher").active = true;
         Play("wait 0.05");
