@@ -45,7 +45,7 @@ public static class Program
             case "click": Click(arg); break;
             case "slide":
                 Slider slider = Find(arg) == null ? null : Find(arg).GetComponent<Slider>();
-                if (slider == null || !slider.interactable) Console.WriteLine("no slider " + arg + " on screen");
+                if (slider == null || !slider.interactable || !OnScreen(slider)) Console.WriteLine("no slider " + arg + " on screen");
                 else slider.value = Number(words[2]);
                 break;
             case "net":

@@ -177,8 +177,6 @@ namespace UnityEngine
         public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
