@@ -164,12 +164,10 @@ public static class Scenes
         close.gameObject.AddComponent<ButtonAlphaShape>();
 
         GameObject frame = Make("MenuFrame", c);
-        Button playButton = null;
         Button[] maps = new Button[4];
         GameObject[] screens = new GameObject[4];
-        LevelLoader loader = null;
         Text best = null;
-        playButton = Click("Play", frame.transform, () =>
+        Button playButton = Click("Play", frame.transform, () =>
         {
             menu.ClickPlay();
             play.SetActive(true);
@@ -177,7 +175,7 @@ public static class Scenes
             best.gameObject.SetActive(true);
             maps[0].Select();
         });
-        loader = playButton.gameObject.AddComponent<LevelLoader>();
+        LevelLoader loader = playButton.gameObject.AddComponent<LevelLoader>();
         Click("Settings", frame.transform, () => settings.SetActive(true));
         Click("Info", frame.transform, () => info.SetActive(true));
         Click("Leaderboard", frame.transform, gpg.ShowLeaderboardDelay);

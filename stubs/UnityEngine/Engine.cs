@@ -112,11 +112,9 @@ namespace UnityEngine
             foreach (Behaviour b in all)
                 if (Running(b) && b.started) Send(b, "LateUpdate");
 
-            foreach (KeyValuePair<Object, float> d in destroys.Where(d => d.Value <= Time.time).ToArray())
-            {
-                destroys.Remove(d);
-                DestroyNow(d.Key);
-            }
+            KeyValuePair<Object, float>[] ending = destroys.Where(d => d.Value <= Time.time).ToArray();
+            destroys.RemoveAll(d => d.Value <= Time.time);
+            foreach (KeyValuePair<Object, float> d in ending) DestroyNow(d.Key);
 
             if (pendingScene >= 0) SwapScene();
             Input.down.Clear();
@@ -319,7 +317,7 @@ namespace UnityEngine
             foreach (Transform t in all)
                 foreach (Behaviour b in t.gameObject.components.OfType<Behaviour>())
                     if (b.awoken) Send(b, "OnDestroy");
-            foreach (Transform t in all) objects.Remove(t.gameObject);
+            objects.RemoveAll(o => o.destroyed);
             invokes.RemoveAll(i => i.target.destroyed);
         }
 
