@@ -12,7 +12,6 @@ namespace UnityEngine
     public class GUIText : Behaviour
     {
         public string text = "";
-        public Color color = Color.white;
     }
 
     public class Light : Behaviour
@@ -115,10 +114,9 @@ namespace UnityEngine
     public abstract class Collider : Component
     {
         public bool enabled = true;
-        public Vector3 center;
 
         internal abstract Vector3 HalfExtents { get; }
-        internal Vector3 Center { get { return transform.position + transform.rotation * center; } }
+        internal Vector3 Center { get { return transform.position; } }
 
         // Two boxes overlap when their centres are apart by no more than their half sizes together.
         internal static bool Overlap(Vector3 d, Vector3 e) { return Math.Abs(d.x) <= e.x && Math.Abs(d.y) <= e.y && Math.Abs(d.z) <= e.z; }
