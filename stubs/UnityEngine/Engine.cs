@@ -325,8 +325,8 @@ namespace UnityEngine
 
         internal static void LoadScene(int index)
         {
-            if (index < 0 || index >= scenes.Count) throw new ArgumentException("Scene " + index + " is not in the build.");
-            pendingScene = index;
+            if (index < 0 || index >= scenes.Count) Debug.Log("The scene couldn't be loaded: it is not in the build.");
+            else pendingScene = index;
         }
 
         static void SwapScene()
