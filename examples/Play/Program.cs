@@ -25,6 +25,11 @@ public static class Program
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return true;
+        if (words.Length < (words[0] == "stick" || words[0] == "slide" ? 3 : 2) && words[0] != "show" && words[0] != "quit")
+        {
+            Console.WriteLine("missing a value: " + line);
+            return true;
+        }
         string arg = words.Length > 1 ? words[1] : "";
         switch (words[0])
         {
