@@ -85,7 +85,6 @@ public static class Scenes
     {
         Make("AdManager").AddComponent<AdManager>();
         Label("NoInet", null, "No internet connection");
-        Make("EventSystem").AddComponent<EventSystem>();
     }
 
     static GPGManager Leaderboard()
@@ -121,7 +120,7 @@ public static class Scenes
         GameObject events = Make("EventSystem");
         events.AddComponent<EventSystem>();
         events.AddComponent<UIReturnFocusOnClick>();
-        Make("AdManager").AddComponent<AdManager>();
+        Ads();
         Make("GameCompletionManager").AddComponent<GameCompletionManager>();
         Make("SaveManager").AddComponent<SaveManager>();
         Make("OnLevelLoadCleanUp").AddComponent<OnLevelLoadCleanUp>();
@@ -140,7 +139,6 @@ public static class Scenes
         menu.cancelSound = Sound("CancelSound", canvas.transform);
         Transform c = canvas.transform;
         Make("MenuBackground", c).AddComponent<Image>();
-        Label("NoInet", c, "No internet connection");
         TextAlpha title = Label(ending ? "EndingText" : "Title", c, ending ? "THE END" : "PRESS PLAY").gameObject.AddComponent<TextAlpha>();
         title.alpha = 1f;
         title.fadeinSpeed = 1f;
@@ -311,6 +309,7 @@ public static class Scenes
     {
         AudioMixerSnapshot[] snapshots = Snapshots();
         Ads();
+        Make("EventSystem").AddComponent<EventSystem>();
         Make("OnLevelLoadCleanUp").AddComponent<OnLevelLoadCleanUp>();
         Make("GameStats").AddComponent<GameStats>();
         Particles("DeadExp", null);

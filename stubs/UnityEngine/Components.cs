@@ -116,7 +116,6 @@ namespace UnityEngine
         public bool enabled = true;
 
         internal abstract Vector3 HalfExtents { get; }
-        internal Vector3 Center { get { return transform.position; } }
 
         // Two boxes overlap when their centres are apart by no more than their half sizes together.
         internal static bool Overlap(Vector3 d, Vector3 e) { return Math.Abs(d.x) <= e.x && Math.Abs(d.y) <= e.y && Math.Abs(d.z) <= e.z; }
@@ -124,7 +123,7 @@ namespace UnityEngine
         // Distance along the ray to the box, or -1 when it misses.
         internal float Hit(Ray ray)
         {
-            Vector3 min = Center - HalfExtents, max = Center + HalfExtents;
+            Vector3 min = transform.position - HalfExtents, max = transform.position + HalfExtents;
             float near = 0f, far = float.MaxValue;
             float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
             float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };

@@ -164,12 +164,8 @@ namespace UnityEngine
 
         internal static void Added(Component c)
         {
-            if (!loading && c is Behaviour b && objects.Contains(c.go) && c.go.activeInHierarchy)
-            {
-                b.awoken = true;
-                Send(b, "Awake");
-                if (b.enabledFlag) Send(b, "OnEnable");
-            }
+            // On an object that is already awake, the new behaviour is the only one Wake finds asleep.
+            if (!loading && c is Behaviour && objects.Contains(c.go) && c.go.activeInHierarchy) Wake(c.go, false);
         }
 
         internal static void SetEnabled(Behaviour b, bool value)
@@ -353,7 +349,7 @@ namespace UnityEngine
         {
             Collider[] colliders = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>())
                                           .Where(c => c.enabled && !c.destroyed).ToArray();
-            Vector3[] centers = colliders.Select(c => c.Center).ToArray(), extents = colliders.Select(c => c.HalfExtents).ToArray();
+            Vector3[] centers = colliders.Select(c => c.transform.position).ToArray(), extents = colliders.Select(c => c.HalfExtents).ToArray();
             HashSet<long> now = new HashSet<long>();
             List<Collider[]> pairs = new List<Collider[]>();
             for (int i = 0; i < colliders.Length; i++)
