@@ -139,13 +139,14 @@ public static class Scenes
         menu.cancelSound = Sound("CancelSound", canvas.transform);
         Transform c = canvas.transform;
         Make("MenuBackground", c).AddComponent<Image>();
-        TextAlpha title = Label(ending ? "EndingText" : "Title", c, ending ? "THE END" : "PRESS PLAY").gameObject.AddComponent<TextAlpha>();
+        Text titleText = Label(ending ? "EndingText" : "Title", c, ending ? "THE END" : "PRESS PLAY");
+        TextAlpha title = titleText.gameObject.AddComponent<TextAlpha>();
         title.alpha = 1f;
         title.fadeinSpeed = 1f;
         title.delayFadein = 0.5f;
         title.fadeoutSpeed = 0.5f;
         title.delayFadeout = 4f;
-        title.color = new Color(1f, 1f, 1f, 0f);
+        title.color = titleText.color = new Color(1f, 1f, 1f, 0f);
 
         GameObject play = Make("PlayDialog", c);
         GameObject info = Make("InfoDialog", c);
@@ -189,6 +190,7 @@ public static class Scenes
             maps[i].gameObject.AddComponent<Text>().text = "MAP " + (i + 1);
             maps[i].gameObject.AddComponent<LevelScreenshot>().screenshot = preview;
         }
+        if (ending) Click("Cutscene", play.transform, loader.LoadCutscene);
         best = Label("HStext", play.transform, "");
         best.gameObject.AddComponent<ScoreManager>();
         Label("continued", play.transform, "TO BE CONTINUED...");
@@ -197,12 +199,9 @@ public static class Scenes
         sfx.onValueChanged.AddListener(mix.SetSfxLvl);
         Slider music = Slide("MusicSlider", settings.transform, -8f, 0f, 0f);
         music.onValueChanged.AddListener(mix.SetMusicLvl);
-        // The mute buttons drop their slider to the bottom and show themselves muted.
-        Button sfxMute = null, musicMute = null;
-        sfxMute = Click("AudioMute", settings.transform, () => { sfx.value = -8f; sfxMute.GetComponent<Image>().color = Color.gray; });
-        sfxMute.gameObject.AddComponent<AudioTouchButtonsPersistance>();
-        musicMute = Click("MusicMute", settings.transform, () => { music.value = -8f; musicMute.GetComponent<Image>().color = Color.gray; });
-        musicMute.gameObject.AddComponent<MusicTouchButtonsPersistance>();
+        // The mute buttons drop their slider to the bottom.
+        Click("AudioMute", settings.transform, () => sfx.value = -8f).gameObject.AddComponent<AudioTouchButtonsPersistance>();
+        Click("MusicMute", settings.transform, () => music.value = -8f).gameObject.AddComponent<MusicTouchButtonsPersistance>();
         Label("ResValue", settings.transform, "");
         Slider res = Slide("ResSlider", settings.transform, 0f, 6f, 0f);
         PerformanceManager performance = res.gameObject.AddComponent<PerformanceManager>();
@@ -433,6 +432,7 @@ public static class Scenes
         Particles("PlasmaFlash", muzzles);
         Transform gunR = Make("GunR", heli.transform, 0.8f, 0f, 2f).transform, gunL = Make("GunL", heli.transform, -0.8f, 0f, 2f).transform;
         GameObject shield = Make("Sheild", heli.transform);
+        shield.tag = "Player";
         shield.AddComponent<Renderer>();
         CapsuleCollider shieldBody = shield.AddComponent<CapsuleCollider>();
         shieldBody.radius = 2f;
@@ -442,7 +442,8 @@ public static class Scenes
         shield.AddComponent<SheildHit>();
         GameObject ray = Make("PlasmaGun", heli.transform, 0f, 0f, 1.6f);
         ray.AddComponent<LineRenderer>();
-        ray.AddComponent<PlasmaRay>();
+        // From the helicopter's place in the rig, the ray reaches into the Activate trigger and no further.
+        ray.AddComponent<PlasmaRay>().range = 10f;
 
         PlayerHealth health = heli.AddComponent<PlayerHealth>();
         health.m_Slider = healthBar;
@@ -464,11 +465,13 @@ public static class Scenes
         lasers.laser = laser;
         lasers.laserSpawn = new[] { gunR, gunL };
         lasers.fireRate = 0.25f;
+        lasers.ShotSound = Sound("LaserSound", muzzles);
         PlayerPlasma plasmaGun = heli.AddComponent<PlayerPlasma>();
         plasmaGun.active = true;
         plasmaGun.plasmaBall = plasma;
         plasmaGun.plasmaSpawn = new[] { gunR, gunL };
         plasmaGun.fireRate = 0.5f;
+        plasmaGun.PlasmaSound = Sound("PlasmaSound", muzzles);
         PlayerMissiles missiles = heli.AddComponent<PlayerMissiles>();
         missiles.missile = missile;
         missiles.fire = missileFire;
@@ -476,10 +479,13 @@ public static class Scenes
         missiles.spawnL = Make("MissileL", heli.transform, -1.2f, 0f, 0f).transform;
         missiles.fireRate = 2f;
         missiles.amount = 10;
+        missiles.ShotSound = Sound("MissileSound", heli.transform);
         PlayerSheild sheild = heli.AddComponent<PlayerSheild>();
         sheild.sheildTimer = 5f;
         sheild.speedUp = 20f;
         sheild.amount = 3;
+        sheild.SheildSound = Sound("SheildSound", shield.transform);
+        sheild.SheildSoundOff = Sound("SheildSoundOff", shield.transform);
         PlayerSuperRocket rockets = heli.AddComponent<PlayerSuperRocket>();
         rockets.SuperRocket = airStrike;
         rockets.rocketSpawn = new[] { Make("RocketSpawn", heli.transform, 0f, 0f, 2f).transform };

@@ -80,7 +80,7 @@ namespace UnityEngine
             GooglePlayGames.PlayGamesPlatform.Reset();
         }
 
-        /// <summary>One frame of the given length: Start, Update, invokes, triggers, LateUpdate, destroys, scene swap.</summary>
+        /// <summary>One frame of the given length: Start, Update, invokes, Start of what they made, triggers, LateUpdate, destroys, scene swap.</summary>
         public static void Frame(float seconds)
         {
             Screen.Apply();
@@ -91,9 +91,8 @@ namespace UnityEngine
             nextFrame.Clear();
             foreach (Action a in later) a();
 
+            StartNew();
             Behaviour[] all = Live();
-            foreach (Behaviour b in all)
-                if (Running(b) && !b.started) { b.started = true; Send(b, "Start"); }
             foreach (Behaviour b in all)
                 if (Running(b) && b.started) Send(b, "Update");
 
@@ -106,6 +105,8 @@ namespace UnityEngine
                 else Send(i.target, i.method);
             }
 
+            // What an Update or an invoke made this frame starts before it takes part in physics.
+            StartNew();
             Physics.Step();
             Triggers();
 
@@ -122,6 +123,13 @@ namespace UnityEngine
         }
 
         // ---- messages ----
+
+        // Start, once, for each running behaviour that has not had it.
+        static void StartNew()
+        {
+            foreach (Behaviour b in Live())
+                if (Running(b) && !b.started) { b.started = true; Send(b, "Start"); }
+        }
 
         static Behaviour[] Live() { return objects.ToArray().SelectMany(o => o.components.ToArray()).OfType<Behaviour>().ToArray(); }
 

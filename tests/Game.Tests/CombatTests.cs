@@ -5,29 +5,24 @@ using Xunit;
 
 public class CombatTests : GameTest
 {
-    static GameObject EnemyBullet { get { return Get<Turret>("Turret").projectile; } }
-
     [Fact]
-    public void HitsCostHealthWithFlashesAndAtZeroTheHelicopterSpinsDownAndExplodes()
+    public void TheGatlingsBulletsCostHealthWithFlashesAndAtZeroTheHelicopterSpinsDownAndExplodes()
     {
-        Play("load Heli", "wait 1");
+        // The Gatling wakes at about 5.4 s; its first bullet lands at 5.8 s, and the next at 6.1 s.
+        Play("load Heli", "wait 5.85");
         PlayerHealth health = Player.GetComponent<PlayerHealth>();
-        Spawn(EnemyBullet, Player.transform.position);
-        Play("wait 0.05");
         Assert.Equal(98f, health.m_CurrentHealth);
         Assert.Equal(98f, Get<Slider>("HealthSlider").value);
         Assert.True(Player.GetComponent<HitFlash>().enabled);
         Assert.True(Get<Image>("DamageImage").color.a > 0f);
 
         health.m_CurrentHealth = 27f;
-        Spawn(EnemyBullet, Player.transform.position);
-        Play("wait 0.05");
+        Play("wait 0.3");
         Assert.True(Get<ParticleSystem>("PlayerSmoke").isPlaying);
         Assert.True(Get<ParticleSystem>("PlayerFire").isPlaying);
 
         health.m_CurrentHealth = 1f;
-        Spawn(EnemyBullet, Player.transform.position);
-        Play("wait 0.5");
+        Play("wait 0.8");
         Assert.True(health.m_dead);
         Assert.False(Get<Canvas>("HUDCanvas").enabled);
         Assert.True(Player.transform.position.y < -0.5f);
@@ -108,10 +103,13 @@ public class CombatTests : GameTest
         Assert.Same(Player.transform, Get<Turret>("Gatling").Target);
         Assert.True(Quaternion.Angle(Camera.main.transform.rotation, GameObject.Find("HealthCanvas").transform.rotation) < 5f);
         Play("wait 2");
-        Assert.True(Get<Rotate>("Barrels").totalRotation >= 0f && Get<Rotate>("Barrels").running);
+        // The spool takes a shot out of each sixth of a turn, so no more than that and a frame's
+        // 3 degrees is left.
+        Assert.InRange(Get<Rotate>("Barrels").totalRotation, 0.1f, 63f);
+        Assert.True(Get<Rotate>("Barrels").running);
+        Assert.True(Player.GetComponent<PlayerHealth>().m_CurrentHealth < 100f);
 
         Play("wait 4");
-        Assert.True(Player.GetComponent<PlayerHealth>().m_CurrentHealth < 100f);
         Assert.Null(GameObject.Find("Gatling"));
         Assert.Equal("0 KILLS", TextOf("KillCount"));
         Assert.True(Get<Turret2>("Launcher").active);
@@ -137,11 +135,7 @@ public class CombatTests : GameTest
     [Fact]
     public void KillsAddScoreKillsAndCombo()
     {
-        Play("load Heli", "wait 9");
-        f_EnemyHealth gatling = Get<f_EnemyHealth>("Gatling");
-        GameObject missile = Get<PlayerMissiles>("PlayerHeli").missile;
-        Spawn(missile, gatling.transform.position);
-        Play("wait 0.05");
+        Play("load Heli", "wait 9", "click PlayerMissileIcon", "wait 0.8");
         Assert.Null(GameObject.Find("Gatling"));
         Assert.Equal("1 KILLS", TextOf("KillCount"));
         Assert.Equal(1, Combo.ComboMultiplier);
@@ -149,29 +143,20 @@ public class CombatTests : GameTest
         Assert.Equal(1, Count("Add5k(Clone)"));
         Assert.True(ScoreManager.score >= 100);
 
-        Play("wait 0.5");
-        Spawn(missile, GameObject.Find("Turret").transform.position);
-        Play("wait 0.05");
+        Play("wait 0.7");
+        Assert.Null(GameObject.Find("Turret"));
         Assert.Equal(2, Combo.ComboMultiplier);
         Assert.Equal("x2", TextOf("ComboCounter"));
-        Play("wait 2");
+        // The missiles go on to the Launcher at 11 s; the combo ends 2 s after that last kill.
+        Play("wait 4");
         Assert.Equal(0, Combo.ComboMultiplier);
         Assert.False(Get<Text>("ComboCounter").enabled);
     }
 
     [Fact]
-    public void SleepingUnitsTakeNoHitsAndTheLauncherFiresMissilesThatWanderAndExplode()
+    public void TheLauncherFiresMissilesThatWanderAndExplode()
     {
         Play("load Heli", "wait 1");
-        f_EnemyHealth turret = Get<f_EnemyHealth>("Turret");
-        Spawn(Get<PlayerBullets>("PlayerHeli").shot, turret.transform.position);
-        Play("wait 0.05");
-        Assert.Equal(60f, turret.m_CurrentHealth);
-        int bullets = Count("BulletHeli(Clone)");
-        Spawn(Get<PlayerBullets>("PlayerHeli").shot, GameObject.Find("Armor").transform.position - new Vector3(0f, 0f, 0.5f));
-        Play("wait 0.02");
-        Assert.Equal(bullets, Count("BulletHeli(Clone)"));
-
         Get<UnitOnScreen>("Launcher").active = true;
         Play("wait 0.05");
         UnguidedMissile missile = Object.FindObjectsOfType<UnguidedMissile>().Single();

@@ -43,19 +43,22 @@ public class FlightTests : GameTest
     }
 
     [Fact]
-    public void Fire1FiresEachGunAtItsRateWithFlashesAndSoundAndThePlasmaRayHitsByItself()
+    public void Fire1FiresEachGunAtItsRateWithFlashesAndSoundTheShotsHitAwakeUnitsAndThePlasmaRayHitsByItself()
     {
-        Play("load Heli", "wait 0.5");
-        Assert.True(Get<f_EnemyHealth>("Launcher").m_CurrentHealth < 80f);
+        // The ray reaches 10 ahead: the Launcher only once it is awake, at about 11.5 s.
+        Play("load Heli", "wait 1");
         LineRenderer beam = Get<LineRenderer>("PlasmaGun");
+        Assert.Equal(10f, beam.GetPosition(1).z - beam.GetPosition(0).z, 3);
+        Play("wait 11");
+        Assert.True(Get<f_EnemyHealth>("Launcher").m_CurrentHealth < 80f);
         Assert.InRange(beam.GetPosition(1).z, 68f, 70f);
 
-        Play("hold Fire1", "wait 0.02");
+        Play("load Heli", "hold Fire1", "wait 0.02");
         Assert.Equal(2, Count("BulletHeli(Clone)"));
         Assert.Equal(2, Count("Laser(Clone)"));
         Assert.Equal(2, Count("PlasmaBall(Clone)"));
         Assert.True(Get<ParticleSystem>("MuzzleFlashF").isPlaying);
-        Assert.True(Get<AudioSource>("MuzzleFlashF").isPlaying);
+        foreach (string sound in new[] { "MuzzleFlashF", "LaserSound", "PlasmaSound" }) Assert.True(Get<AudioSource>(sound).isPlaying);
         Assert.True(Get<ParticleSystem>("Shells").isPlaying);
 
         Play("wait 0.98");
@@ -65,6 +68,15 @@ public class FlightTests : GameTest
 
         Play("release Fire1", "wait 0.02");
         Assert.False(Get<ParticleSystem>("Shells").isPlaying);
+
+        // The lasers and plasma balls cross the sleeping Launcher for nothing, and its armour
+        // stops the bullets; once it wakes at about 11 s, they cost it health.
+        Play("hold Fire1", "wait 9.6");
+        f_EnemyHealth launcher = Get<f_EnemyHealth>("Launcher");
+        Assert.Equal(80f, launcher.m_CurrentHealth);
+        Assert.DoesNotContain(Object.FindObjectsOfType<SimpleBullet>(), b => b.name == "BulletHeli(Clone)" && b.transform.position.z > 69f);
+        Play("wait 0.7");
+        Assert.True(launcher.m_CurrentHealth < 80f);
     }
 
     [Fact]
@@ -73,6 +85,7 @@ public class FlightTests : GameTest
         Play("load Heli", "wait 9", "click PlayerMissileIcon", "wait 0.05");
         HomingMissile first = Object.FindObjectsOfType<HomingMissile>().Single();
         Assert.True(first.transform.position.x > Player.transform.position.x);
+        Assert.True(Get<AudioSource>("MissileSound").isPlaying);
         GameObject nearest = GameObject.FindGameObjectsWithTag("Enemy").OrderBy(e => (e.transform.position - first.transform.position).sqrMagnitude).First();
         Assert.Same(nearest.transform, first.Target);
 
@@ -113,6 +126,7 @@ public class FlightTests : GameTest
         Assert.True(Get<CapsuleCollider>("Sheild").enabled);
         Assert.False(Player.GetComponent<CapsuleCollider>().enabled);
         Assert.True(movement.speed > 15f);
+        Assert.True(Get<AudioSource>("SheildSound").isPlaying);
         Assert.Equal(5f * 1.333f, Get<CameraAim>("CameraAim").speed, 3);
         Assert.Equal("2", TextOf("SheildCount"));
 
@@ -126,6 +140,7 @@ public class FlightTests : GameTest
         Assert.False(Get<CapsuleCollider>("Sheild").enabled);
         Assert.True(Player.GetComponent<CapsuleCollider>().enabled);
         Assert.Equal(15f, movement.speed);
+        Assert.True(Get<AudioSource>("SheildSoundOff").isPlaying);
         Assert.Equal(5f, Get<CameraAim>("CameraAim").speed, 3);
     }
 }

@@ -44,7 +44,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void ClearingAMapShowsTheStageClearScreensSavesItsBestAndCarriesTheScoreOn()
+    public void ClearingAMapShowsTheStageClearScreensSavesItsBestCarriesTheScoreOnAndExitOpensTheNextMap()
     {
         Play("load Heli", "hold Fire1", "wait 31");
         Assert.True(Get<Canvas>("WinCanvas").enabled);
@@ -65,14 +65,11 @@ public class LevelTests : GameTest
         Assert.Equal(score, Saved("Heli"));
         Assert.Equal(score, ScoreManager.score);
         Assert.Equal(1, OneSittingCounter.diedTimes);
-    }
 
-    [Fact]
-    public void AfterAClearExitGoesToTheMenuWhereTheNextMapIsOpen()
-    {
-        Play("load Heli", "hold Fire1", "wait 33", "click Exit", "wait 2", "click Play", "wait 0.05");
+        // The next map cleared with the shield up, then Exit: the menu has the map after it open.
+        Play("wait 27.5", "click PlayerSheildIcon", "wait 5", "click Exit", "wait 2", "click Play", "wait 0.05");
         Assert.Equal("Main", Scene);
-        Assert.True(Get<Button>("map2").enabled);
+        Assert.True(Get<Button>("map3").enabled);
     }
 
     [Fact]

@@ -28,7 +28,9 @@ public class MenuTests : GameTest
     [Fact]
     public void MainMenuFocusCancelPreviewsDelayedButtonsFadingTextAndQuit()
     {
-        Play("load Main", "wait 1");
+        Play("load Main", "wait 0.2");
+        Assert.Equal(0f, Get<Text>("Title").color.a);
+        Play("wait 0.8");
         Assert.Null(GameObject.Find("Play"));
         Assert.False(Get<Image>("CloseMenus").enabled);
         Play("wait 1.2");
@@ -77,7 +79,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void AfterMap4EveryMapIsOpenAndTheEndingShowsContinuedAndTheLocalBest()
+    public void AfterMap4EveryMapIsOpenAndTheEndingShowsContinuedTheLocalBestAndTheCutsceneButton()
     {
         foreach (string flag in new[] { "map1beat", "map2beat", "map3beat", "map4beat" }) Save(flag, 1);
         Save("Heli4", 777);
@@ -85,17 +87,18 @@ public class MenuTests : GameTest
         Assert.True(Get<Button>("map4").enabled);
         Assert.True(Get<Text>("continued").enabled);
         Assert.Equal("LOCAL HIGHSCORE: 777", TextOf("HStext"));
+
+        Play("click Cutscene", "wait 0.02");
+        Assert.Equal("Cutscene", Scene);
     }
 
     [Fact]
     public void SettingsSetTheMixerMuteAtTheBottomAreSavedAndRestoredAndSetTheResolution()
     {
-        Play("load Main", "wait 2", "click Settings", "slide AudioSlider -4", "slide MusicSlider -8", "slide ResSlider 6", "wait 0.05");
+        Play("load Main", "wait 2", "click Settings", "slide AudioSlider -4", "click MusicMute", "slide ResSlider 6", "wait 0.05");
         AudioMixer mixer = Get<MixLevels>("AudioManager").masterMixer;
         Assert.True(mixer.GetFloat("sfxVol", out float sfx) && sfx == -12f);
         Assert.True(mixer.GetFloat("musicVol", out float music) && music == -50f);
-        Assert.Equal(Color.white, Get<Image>("AudioMute").color);
-        Assert.Equal(Color.gray, Get<Image>("MusicMute").color);
         Assert.Equal(1080, Screen.height);
         Assert.Equal("Res: 1080p", TextOf("ResValue"));
 
