@@ -15,8 +15,6 @@ namespace UnityStandardAssets.CrossPlatformInput
         public class VirtualAxis
         {
             float value;
-            public string name { get; private set; }
-            public VirtualAxis(string name) { this.name = name; }
             public void Update(float value) { this.value = value; }
             public float GetValue { get { return value; } }
             public float GetValueRaw { get { return value; } }
@@ -25,7 +23,7 @@ namespace UnityStandardAssets.CrossPlatformInput
 
     public class Joystick : MonoBehaviour
     {
-        public CrossPlatformInputManager.VirtualAxis m_HorizontalVirtualAxis = new CrossPlatformInputManager.VirtualAxis("Horizontal");
-        public CrossPlatformInputManager.VirtualAxis m_VerticalVirtualAxis = new CrossPlatformInputManager.VirtualAxis("Vertical");
+        public CrossPlatformInputManager.VirtualAxis m_HorizontalVirtualAxis = new CrossPlatformInputManager.VirtualAxis();
+        public CrossPlatformInputManager.VirtualAxis m_VerticalVirtualAxis = new CrossPlatformInputManager.VirtualAxis();
     }
 }

@@ -21,7 +21,6 @@ public static class ZPlayerPrefs
 
     public static int GetInt(string name, int defaultValue, bool isDecrypt)
     {
-        if (!isDecrypt) return PlayerPrefs.GetInt(name, defaultValue);
         string stored = PlayerPrefs.GetString(Encrypt(name), null);
         return stored == null ? defaultValue : int.Parse(Encoding.UTF8.GetString(Aes(a => a.DecryptCbc(Convert.FromBase64String(stored), iv))));
     }

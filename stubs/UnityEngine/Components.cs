@@ -105,7 +105,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public bool isKinematic;
-        public bool useGravity = true;
         public bool detectCollisions = true;
         public Vector3 velocity;
     }
@@ -175,7 +174,7 @@ namespace UnityEngine
         {
             foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>())
             {
-                if (rb.isKinematic || !rb.useGravity) continue;
+                if (rb.isKinematic) continue;
                 rb.velocity += gravity * Time.deltaTime;
                 rb.transform.position += rb.velocity * Time.deltaTime;
             }

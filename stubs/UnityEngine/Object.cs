@@ -65,7 +65,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return this; } }
         public Transform transform { get { return (Transform)components[0]; } }
-        public bool activeSelf { get { return activeSelfFlag; } }
         public bool activeInHierarchy { get { return activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
         public void SetActive(bool value) { Engine.SetActive(this, value); }
@@ -128,7 +127,7 @@ namespace UnityEngine
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
-        public override string name { get { return go.name; } set { go.name = value; } }
+        public override string name { get { return go.name; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }

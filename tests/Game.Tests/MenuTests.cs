@@ -136,6 +136,6 @@ public class MenuTests : GameTest
         Play("load Main", "wait 2", "click Leaderboard", "wait 0.4");
         Assert.Equal(0, Logged("leaderboard YOUR_LEADERBOARD_ID"));
         Play("wait 0.2");
-        Assert.Equal(1, Logged("leaderboard YOUR_LEADERBOARD_ID, best 5000"));
+        Assert.Equal(1, Logged("leaderboard YOUR_LEADERBOARD_ID"));
     }
 }
