@@ -17,8 +17,8 @@ public class AdManager : MonoBehaviour {
   // Use this for initialization
   void Start() {
     this.RequestBanner();
-    // Each call builds a new BannerView and replaces the field. The load handler shows whichever
-    // banner the field holds at that moment.
+    // Each call destroys the last BannerView and builds a new one in the field. The load handler
+    // shows whichever banner the field holds at that moment.
     Invoke("RequestBanner", 2);
     this.RequestInterstitial();
     if (SceneManager.GetActiveScene().name == "Main" || SceneManager.GetActiveScene().name == "Ending")
@@ -45,6 +45,10 @@ public class AdManager : MonoBehaviour {
   {
     string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/BANNER_AD_UNIT_ID";
 
+    if (bannerView != null)
+    {
+      bannerView.Destroy();
+    }
     // Create a 320x50 banner at the bottom of the screen.
     bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
 

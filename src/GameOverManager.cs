@@ -133,7 +133,15 @@ public class GameOverManager : MonoBehaviour
 
     public void Exit()
     {
+        foreach (UnitOnScreen player in units)
+        {
+            player.active = false;
+        }
         exit = true;
+        // As in Retry: time and the unpaused snapshot are restored before the next scene loads.
+        dead = false;
+        Time.timeScale = 1f;
+        Lowpass();
         OneSittingCounter.diedTimes = 0;
         ReplayCounter.replay = 0;
         // map4value is never assigned, so 0 is passed. A map 4 flag of 1 sends the player to the

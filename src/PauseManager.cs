@@ -154,6 +154,10 @@ public class PauseManager : MonoBehaviour {
 	}
 
 	public void Quit () {
+		foreach (var unit in units)
+		{
+			unit.active = false;
+		}
 		exit = true;
 		ReplayCounter.replay = 0;
 	 	OneSittingCounter.diedTimes = 0;

@@ -59,8 +59,8 @@ public class PlayerMissiles : MonoBehaviour             // Missile control, acti
             }
 
             // Reached only through the clamp above; MissileL nudges the clock to 0.01 so it does
-            // not fire again next frame.
-            if (time == 0)                              // Clock reached time, swap to second missile
+            // not fire again next frame. With no missile left the clock waits at 0 for more.
+            if (time == 0 && amount > 0)                // Clock reached time, swap to second missile
             {
                 rightLaunched = false;                  // Has fired, switch from right to left
                 MissileL();
@@ -82,8 +82,8 @@ public class PlayerMissiles : MonoBehaviour             // Missile control, acti
             pm.interactable = true;
         }
 
-        // Only exactly zero disables; firing while one missile remains in a frame pair can take
-        // amount below zero, which this check misses.
+        // Only exactly zero disables; the left missile waits for one to be left, so amount does
+        // not go below zero.
         if(amount == 0)                                 // Sound Off Button - anit spammable to an extent and deactivate fire button
         {
             pm.interactable = false;

@@ -82,9 +82,7 @@ public class PlayerMovement : MonoBehaviour
                 transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(-pitchAngle, 0, 0), angleRotationSpeed * Time.deltaTime);
             }
 
-            // This is true unless both axes read 1 or more, so the return to level applies on
-            // almost every frame and competes with the tilt above.
-            if (joy.m_HorizontalVirtualAxis.GetValue < 1 || joy.m_VerticalVirtualAxis.GetValue < 1)                                    // If no buttons being pressed, aircraft will always return to rest
+            if (joy.m_HorizontalVirtualAxis.GetValue == 0 && joy.m_VerticalVirtualAxis.GetValue == 0)                                   // If no buttons being pressed, aircraft will always return to rest
             {
                 isBack = true;
             }

@@ -89,9 +89,8 @@ public class PlayerMovement1 : MonoBehaviour                                    
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(pitchAngle, 0, 0), angleRotationSpeed * Time.deltaTime);
         }
 
-        // True unless all four flags are set at once, so the aircraft nearly always eases back to
-        // level.
-        if (!right || !left || !up || !down)
+        // With no flag set the aircraft eases back to level.
+        if (!right && !left && !up && !down)
         {
             isBack = true;
         }

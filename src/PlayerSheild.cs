@@ -50,13 +50,13 @@ public class PlayerSheild : MonoBehaviour                                   // S
 
     void Update()
     {
-        // While active stays true the sound restarts every frame; activation is only consumed when
-        // Inactive runs.
+        // Active stays true until Inactive runs, so the sound, like the charge below, is started
+        // only on the first frame.
         if (active)
         {
             inAction = true;
 
-            if(SheildSound != null)                                             //If shield launch audio active, play
+            if(SheildSound != null && sheildTime == sheildTimer)                //If shield launch audio active, play
             {
                 SheildSound.Play();
             }

@@ -102,7 +102,7 @@ public class ScoreManager : MonoBehaviour {
 		{
 			if (scene.name == "Heli")
 			{
-		if (score > map1HS)
+		if (score > ZPlayerPrefs.GetInt("Heli", map1HS, true))
 		{
 			map1HS = score;
 				ZPlayerPrefs.SetInt("Heli", map1HS);
@@ -111,7 +111,7 @@ public class ScoreManager : MonoBehaviour {
 
 			if (scene.name == "Heli2")
 			{
-		if (score > map2HS)
+		if (score > ZPlayerPrefs.GetInt("Heli2", map2HS, true))
 		{
 			map2HS = score;
 				ZPlayerPrefs.SetInt("Heli2", map2HS);
@@ -120,7 +120,7 @@ public class ScoreManager : MonoBehaviour {
 
 			if (scene.name == "Heli3")
 			{
-		if (score > map3HS)
+		if (score > ZPlayerPrefs.GetInt("Heli3", map3HS, true))
 		{
 			map3HS = score;
 				ZPlayerPrefs.SetInt("Heli3", map3HS);
@@ -129,7 +129,8 @@ public class ScoreManager : MonoBehaviour {
 
 		if (scene.name == "Heli4")
 		{
-			// Level four compares against the stored value rather than the static field.
+			// Like the others, level four compares against the stored value, which the static field
+			// holds only once the menu has loaded it.
 			if (score > ZPlayerPrefs.GetInt("Heli4", map4HS, true))
 			{
 			map4HS = score;

@@ -16,7 +16,7 @@ public class UnguidedMissile : ProjectileBase {
 
 	void Update ()
     {
-        Lifetime -= Time.fixedDeltaTime;
+        Lifetime -= Time.deltaTime;
 
         if(Lifetime <= 0f)
         {
@@ -27,6 +27,6 @@ public class UnguidedMissile : ProjectileBase {
         rndDir.Normalize();
 
         transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(rndDir, transform.up), Speed);
-        transform.position += transform.forward.normalized * Speed * Time.fixedDeltaTime * 10f;
+        transform.position += transform.forward.normalized * Speed * Time.deltaTime * 10f;
     }
 }

@@ -119,6 +119,8 @@ canvas.enabled = false;
 
 	public void Exit()
 	{
+		foreach (UnitOnScreen unit in units)
+			unit.active = false;
 		// Must be set before SaveLevelScore, which saves only when exit is true.
 		exit = true;
 		Time.timeScale = 0;
@@ -139,6 +141,8 @@ canvas.enabled = false;
 
 	public void Next()
 	{
+		foreach (UnitOnScreen unit in units)
+			unit.active = false;
 		exit = true;
 		Time.timeScale = 0;
 		SceneManager.LoadSceneAsync(NextScene);

@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api): an ad service, not rebuilt.
-// A load finishes on a later frame when the device has a network; Show logs the ad it puts on screen.
+// A load finishes on a later frame when the device has a network; Show logs the ad it puts on screen,
+// Destroy the banner it takes off.
 using System;
 using UnityEngine;
 
@@ -39,6 +40,8 @@ namespace GoogleMobileAds.Api
         }
 
         public void Show() { Debug.Log("Ad: banner " + adUnitId + " shown, " + where); }
+
+        public void Destroy() { Debug.Log("Ad: banner " + adUnitId + " destroyed"); }
     }
 
     public class InterstitialAd

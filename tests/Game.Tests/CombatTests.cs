@@ -76,7 +76,11 @@ public class CombatTests : GameTest
         Assert.Equal("1 REPLAYS", TextOf("Replays"));
 
         Player.GetComponent<PlayerHealth>().DeadExplode();
-        Play("wait 0.1", "click GameOverExit", "wait 0.05");
+        GameOverManager over = Get<GameOverManager>("GameOverCanvas");
+        Play("wait 1.1", "click GameOverExit");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("Unpaused", over.unpaused.audioMixer.activeSnapshot.name);
+        Play("wait 0.05");
         Assert.Equal("Main", Scene);
         Assert.Equal(0, ReplayCounter.replay);
     }
@@ -164,7 +168,10 @@ public class CombatTests : GameTest
         Assert.InRange(start.z, 67f, 68.5f);
         Play("wait 0.5");
         Assert.True(Vector3.Distance(start, missile.transform.position) > 1f);
+        // Its 2 s lifetime runs on the frames' time, not on a fixed step a frame.
         Play("wait 1.3");
+        Assert.False(missile == null);
+        Play("wait 0.3");
         Assert.True(missile == null);
         Assert.Equal(1, Count("Explosion(Clone)"));
     }

@@ -97,6 +97,14 @@ public class FlightTests : GameTest
         Assert.Equal("0", TextOf("MissileCount"));
         Assert.Equal(Color.red, Get<Text>("MissileCount").color);
         Assert.False(Get<Button>("PlayerMissileIcon").interactable);
+
+        // One missile left, on a clock that runs down within a frame: only that one goes.
+        PlayerMissiles missiles = Player.GetComponent<PlayerMissiles>();
+        missiles.amount = 1;
+        missiles.fireRate = 120f;
+        Play("wait 0.05", "click PlayerMissileIcon", "wait 0.5");
+        Assert.Equal(0, missiles.amount);
+        Assert.False(Get<Button>("PlayerMissileIcon").interactable);
     }
 
     [Fact]

@@ -73,9 +73,11 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void ReplayCountsAReplayAndBreaksTheStreakAndALowerScoreKeepsTheBestShownInTheMenu()
+    public void ReplayCountsAReplayAndBreaksTheStreakAndALowerScoreKeepsTheStoredBest()
     {
+        // With map 2 beaten too, the menu loads map 2's best, not map 1's.
         Save("map1beat", 1);
+        Save("map2beat", 1);
         Save("Heli", 999999);
         OneSittingCounter.diedTimes = 3;
         Play("load Main", "wait 2", "click Play", "click map1", "wait 0.05", "hold Fire1", "wait 33", "click Replay", "wait 0.05");

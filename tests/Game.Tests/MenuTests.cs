@@ -110,14 +110,16 @@ public class MenuTests : GameTest
     public void AdsShowABannerTheInterstitialAfter8SecondsAndTheNoInternetNotice()
     {
         Play("load Main", "wait 7.9");
-        Assert.Equal(2, Logged("Ad: banner"));
+        Assert.Equal(2, Logged("shown, 320x50 at Bottom"));
+        // The second banner takes the first one's place.
+        Assert.Equal(1, Logged("BANNER_AD_UNIT_ID destroyed"));
         Assert.Equal(0, Logged("Ad: interstitial"));
         Assert.Null(GameObject.Find("NoInet"));
         Play("wait 0.2");
         Assert.Equal(1, Logged("Ad: interstitial"));
 
         Play("net off", "load Main", "wait 9");
-        Assert.Equal(2, Logged("Ad: banner"));
+        Assert.Equal(2, Logged("shown, 320x50 at Bottom"));
         Assert.Equal(1, Logged("Ad: interstitial"));
         Assert.NotNull(GameObject.Find("NoInet"));
     }
