@@ -116,15 +116,15 @@ public class GameOverManager : MonoBehaviour
 
     public void Retry()
     {
-        foreach (UnitOnScreen player in units)
+        foreach (UnitOnScreen unit in units)
         {
-            player.active = false;
+            unit.active = false;
         }
         // Cleared before Lowpass so that the unpaused snapshot is chosen. timeScale is global and
         // would stay 0 in the reloaded scene unless reset here.
         dead = false;
         Time.timeScale = 1f;
-        OneSittingCounter.diedTimes = 0;
+        OneSittingCounter.clearedInARow = 0;
         Lowpass();
         SceneManager.LoadSceneAsync(SceneManager.GetActiveScene().buildIndex);
         // Retry adds to the replay count, and Exit resets it to 0.
@@ -133,16 +133,16 @@ public class GameOverManager : MonoBehaviour
 
     public void Exit()
     {
-        foreach (UnitOnScreen player in units)
+        foreach (UnitOnScreen unit in units)
         {
-            player.active = false;
+            unit.active = false;
         }
         exit = true;
         // As in Retry: time and the unpaused snapshot are restored before the next scene loads.
         dead = false;
         Time.timeScale = 1f;
         Lowpass();
-        OneSittingCounter.diedTimes = 0;
+        OneSittingCounter.clearedInARow = 0;
         ReplayCounter.replay = 0;
         // map4value is never assigned, so 0 is passed. A map 4 flag of 1 sends the player to the
         // Ending.

@@ -10,7 +10,7 @@ public class LoadEnding : MonoBehaviour {
 	{
 		// Must run before the "map4beat" read in LoadLevel.
 		ZPlayerPrefs.Initialize("PLACEHOLDER_PASSWORD","PLACEHOLDER_SALT");
-		OneSittingCounter.diedTimes = 0;
+		OneSittingCounter.clearedInARow = 0;
 		// After delayLoading seconds, loads "Ending" if "map4beat" is 1, otherwise "Main".
 		Invoke ("LoadLevel", delayLoading);
 	}

@@ -15,7 +15,7 @@ public class MainMenuManager : MonoBehaviour {
 	private GameObject SetBack;
 	private GameObject QuitDial;
 	private GameObject menuFrame;
-	private LevelLoader levelLoaded;
+	private LevelLoader levelLoader;
 	private GameObject map1;
 	private GameObject map2;
 	private GameObject map3;
@@ -32,7 +32,7 @@ public class MainMenuManager : MonoBehaviour {
 		SetBack = GameObject.Find("SettingsBackground");
 		QuitDial = GameObject.Find("QuitDialog");
 		canvas = GetComponent<Canvas>();
-		levelLoaded = GameObject.Find("Play").GetComponent<LevelLoader>();
+		levelLoader = GameObject.Find("Play").GetComponent<LevelLoader>();
 		HStext = GameObject.Find("HStext");
 		map1 = GameObject.Find("LevelScreen");
 		map2 = GameObject.Find("LevelScreen2");
@@ -43,7 +43,7 @@ public class MainMenuManager : MonoBehaviour {
 	void Start () {
 		Cursor.visible = true;
 		mb.color = Color.clear;
-		levelLoaded.loaded = false;
+		levelLoader.loaded = false;
 		Time.timeScale = 1.0f;
 		canvas.enabled = true;
 		PlayDial.SetActive(false);
@@ -53,8 +53,8 @@ public class MainMenuManager : MonoBehaviour {
 		Play.interactable = true;
 		// The frame and the focus on Play wait menuDelay seconds so the intro can finish first.
 		Invoke ("PlayHighlight", menuDelay);
-		// A fresh visit to the main menu resets the deaths counted this session.
-		OneSittingCounter.diedTimes = 0;
+		// A fresh visit to the main menu resets the levels cleared in a row this session.
+		OneSittingCounter.clearedInARow = 0;
 		HStext.SetActive (false);
 		// Clicking the close button in code runs its OnClick handlers, which brings the menus to
 		// their closed state.
@@ -74,7 +74,7 @@ public class MainMenuManager : MonoBehaviour {
 			HStext.SetActive (false);
 			cm.onClick.Invoke();
 		} 
-		if (levelLoaded.loaded == true) { 
+		if (levelLoader.loaded == true) { 
 			// This uses fixedDeltaTime, not the frame time, so the fade speed does not change with
 			// frame rate. At 0.02 the screen is fully white after about 50 frames.
 			mb.color+= Color.white * Time.fixedDeltaTime;

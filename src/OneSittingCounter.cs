@@ -5,5 +5,5 @@ public class OneSittingCounter : MonoBehaviour
 	/// <summary>
 	/// Static so it persists across scenes. WinManager and LoadEnding reset or increment it.
 	/// </summary>
-	public static int diedTimes = 0;
+	public static int clearedInARow = 0;
 }

@@ -144,7 +144,7 @@ public class PauseManager : MonoBehaviour {
 		// 1.
 		Time.timeScale = 0.0f;
 		ReplayCounter.replay += 1;
-	 	OneSittingCounter.diedTimes = 0;
+	 	OneSittingCounter.clearedInARow = 0;
 		foreach (var unit in units)
 		{
 			// Units are switched off before the reload starts so they stop acting.
@@ -160,7 +160,7 @@ public class PauseManager : MonoBehaviour {
 		}
 		exit = true;
 		ReplayCounter.replay = 0;
-	 	OneSittingCounter.diedTimes = 0;
+	 	OneSittingCounter.clearedInARow = 0;
 		// A save with map 4 beaten goes to the ending scene instead of the main menu.
 		if (ZPlayerPrefs.GetInt ("map4beat", map4value, true) == 1) {
 			SceneManager.LoadSceneAsync("Ending");

@@ -29,7 +29,7 @@ public class PlayerHealth : MonoBehaviour                           // Controls 
     private ParticleSystem m_ExplosionParticles;                    // explosion particles
 
     float half;                                                     // Half of start health - 50% for smoke signature
-    float fifth;                                                    // Fifth of start health - 20% for fire and flash signature
+    float quarter;                                                  // Quarter of start health - 25% for fire and flash signature
     bool damaged;                                                    // damaged or not - screenflash
 
     private Scroll scroll;                                           // Control the Forward Scrolling 
@@ -42,7 +42,7 @@ public class PlayerHealth : MonoBehaviour                           // Controls 
     private ParticleSystem flash;                                     // Flash alive particle effects
 
     private ParticleSystem deathFire;                                 // Fire particle effects when dead
-    private ParticleSystem ps;                                        // Dead explosion flash
+    private ParticleSystem deadExp;                                   // Dead explosion flash
     private ParticleSystem deadFlash;                                 // Dead full screen flash
 
     private ParticleSystem shellsR;                                  // Control shell particles when dead
@@ -61,7 +61,7 @@ public class PlayerHealth : MonoBehaviour                           // Controls 
     private ExplodeShake explShake;                                  // Reference to the cameras shake script
 
     private Image joy;												 // Reference to the mobile joystick
-    private Button menue;											 // Reference to pause menu button
+    private Button menuButton;										 // Reference to pause menu button
     
     void Awake()
     {
@@ -77,7 +77,7 @@ public class PlayerHealth : MonoBehaviour                           // Controls 
         flash = transform.Find("ExplosionParticles").GetComponent<ParticleSystem>();
 
         deathFire = transform.Find("PlayerFireDeath").GetComponent<ParticleSystem>();
-        ps = GameObject.Find("DeadExp").GetComponent<ParticleSystem>();
+        deadExp = GameObject.Find("DeadExp").GetComponent<ParticleSystem>();
         deadFlash = GameObject.Find("DeadFlash").GetComponent<ParticleSystem>();
 
         menu = GameObject.Find("MenuCanvas").GetComponent<PauseManager>();
@@ -93,7 +93,7 @@ public class PlayerHealth : MonoBehaviour                           // Controls 
         explShake = GameObject.Find("CameraPersp").GetComponent<ExplodeShake>();
 
         joy = GameObject.Find("MobileJoystick").GetComponent<Image>();
-        menue = GameObject.Find("CloseMenus").GetComponent<Button>();
+        menuButton = GameObject.Find("CloseMenus").GetComponent<Button>();
     }
 
     /// <summary>
@@ -104,7 +104,7 @@ public class PlayerHealth : MonoBehaviour                           // Controls 
     {
         HUD.enabled = false;                    // Hide all HUD UI - except pause menu called from HUD script
         joy.enabled = false;
-        menue.enabled = false;
+        menuButton.enabled = false;
 
         deadFlash.Stop();                       // Stop all dead particles
         playSmoke.Stop();
@@ -112,9 +112,8 @@ public class PlayerHealth : MonoBehaviour                           // Controls 
         deathFire.Stop();
 
         half = m_StartingHealth * 0.5f;         // Calculate our multipliers
-        // Despite the name, fifth is a quarter of starting health, so with 100 health fire starts
-        // at 25, not 20.
-        fifth = m_StartingHealth * 0.25f;
+        // With 100 health fire starts at 25.
+        quarter = m_StartingHealth * 0.25f;
     }
 
     /// <summary>
@@ -201,13 +200,13 @@ public class PlayerHealth : MonoBehaviour                           // Controls 
             playSmoke.Play();
         }
 
-        if (m_CurrentHealth <= fifth)                                               // Fire
+        if (m_CurrentHealth <= quarter)                                             // Fire
         {
             playFire.Play();
         }
 
         // Flash only plays in a narrow band: with 100 health that is between about 20.8 and 25.
-        if (m_CurrentHealth <= fifth && m_CurrentHealth >= fifth/1.2f)              // Flash - only play from the db roll at a fixed point, give or take
+        if (m_CurrentHealth <= quarter && m_CurrentHealth >= quarter/1.2f)          // Flash - only play from the db roll at a fixed point, give or take
         {
             flash.Play();
         }
@@ -227,7 +226,7 @@ public class PlayerHealth : MonoBehaviour                           // Controls 
     {
         HUD.enabled = true;
         joy.enabled = true;
-        menue.enabled = true;
+        menuButton.enabled = true;
 
         m_Slider.value = m_CurrentHealth;
         // The lerp factor is health over starting health; at 50 of 100 the colour is halfway
@@ -245,7 +244,7 @@ public class PlayerHealth : MonoBehaviour                           // Controls 
             playSmoke.Stop();
         }
 
-        if(m_CurrentHealth > fifth)                                                                             // Stop fire over 20% health
+        if(m_CurrentHealth > quarter)                                                                           // Stop fire over 25% health
         {
             playFire.Stop();
         }
@@ -303,7 +302,7 @@ public class PlayerHealth : MonoBehaviour                           // Controls 
         HUD.enabled = false;
         joy.enabled = false;
         menu.enabled = false;
-        menue.enabled = false;
+        menuButton.enabled = false;
 
         deadFlash.Play();
 
@@ -322,7 +321,7 @@ public class PlayerHealth : MonoBehaviour                           // Controls 
 
         // Only the ParticleSystem components are destroyed here, not their GameObjects.
         Destroy(flash);
-        Destroy(ps);
+        Destroy(deadExp);
 
         hitflash.hitColor = Color.black;
 

@@ -8,14 +8,14 @@ public class RocketLaunch : MonoBehaviour {
 	private ExplodeShake explodeShake;
 	private GameOverManager GameOver;
 	private AudioSource chopper;
-	private Transform smokeSpeed;
+	private Transform smoke;
 
 	void Awake ()
 	{
 	explodeShake = GameObject.Find ("CameraPersp").GetComponent <ExplodeShake>();
 	GameOver = GameObject.Find ("GameOverCanvas").GetComponent <GameOverManager>();
 	chopper = GameObject.Find ("PlayerHeli").GetComponent <AudioSource>();
-		smokeSpeed = GameObject.Find("RocketSmoke").GetComponent<Transform>();
+		smoke = GameObject.Find("RocketSmoke").GetComponent<Transform>();
 	}
 
 	void Start()
@@ -30,7 +30,7 @@ public class RocketLaunch : MonoBehaviour {
 	RocketSpeed = RocketSpeed + (100f * Time.deltaTime);
 	transform.Translate (0f, 0f, RocketSpeed * Time.deltaTime);
 		// The smoke moves along its own Y axis at the rocket's forward speed.
-		smokeSpeed.Translate(0f, RocketSpeed * Time.deltaTime, 0f);
+		smoke.Translate(0f, RocketSpeed * Time.deltaTime, 0f);
 		
 	}
 
@@ -46,7 +46,7 @@ public class RocketLaunch : MonoBehaviour {
 
 	void OnDestroy ()
 	{
-	smokeSpeed.Translate(0f, RocketSpeed - 5f, 0f);
+	smoke.Translate(0f, RocketSpeed - 5f, 0f);
 	}
 
 }

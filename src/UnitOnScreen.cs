@@ -14,13 +14,13 @@ public class UnitOnScreen : MonoBehaviour
 	/// A GameObject has exactly one Transform, so this array holds only this object's own
 	/// Transform.
 	/// </summary>
-	Transform[] colls;
+	Transform[] transforms;
 	void Awake()
 	{
 		turret = GetComponent<Turret>();
 		turret2 = GetComponent<Turret2>();
 		drone = GetComponent<Drone>();
-		colls = GetComponents<Transform>();
+		transforms = GetComponents<Transform>();
 		linmov = GetComponent<LinearMove>();
 		fem = GetComponent<FlyingEnemyMovement>();
 		BossRot = GameObject.Find("FinalBoss").GetComponent<Rotate>();
@@ -50,11 +50,11 @@ public class UnitOnScreen : MonoBehaviour
 			}
 			// f_EnemyHealth takes damage only while the tag is Enemy, so inactive units ignore
 			// hits. Drone tags are left unchanged.
-			foreach(Transform coll in colls)
+			foreach(Transform unitTransform in transforms)
 			{
-				if(coll.tag!="Drone")
+				if(unitTransform.tag!="Drone")
 				{
-					coll.tag = "Enemy";
+					unitTransform.tag = "Enemy";
 				}
 			}
 		}else
@@ -71,11 +71,11 @@ public class UnitOnScreen : MonoBehaviour
 			{
 				turret2.active = false;
 			}
-			foreach(Transform coll in colls)
+			foreach(Transform unitTransform in transforms)
 			{
-				if(coll.tag!="Drone")
+				if(unitTransform.tag!="Drone")
 				{
-					coll.tag = "Untagged";
+					unitTransform.tag = "Untagged";
 				}
 			}
 		}

@@ -113,7 +113,7 @@ canvas.enabled = false;
 		// Win stopped time, so it is restored before reloading the scene.
 		Time.timeScale = 1;
 		ReplayCounter.replay++;	
-		OneSittingCounter.diedTimes = 0;
+		OneSittingCounter.clearedInARow = 0;
 		SceneManager.LoadSceneAsync(SceneManager.GetActiveScene().buildIndex);
 	}
 
@@ -124,7 +124,7 @@ canvas.enabled = false;
 		// Must be set before SaveLevelScore, which saves only when exit is true.
 		exit = true;
 		Time.timeScale = 0;
-		OneSittingCounter.diedTimes = 0;
+		OneSittingCounter.clearedInARow = 0;
 		// A stored "map4beat" of 1 sends the player to the ending; any other value goes to the
 		// main menu.
 		if (ZPlayerPrefs.GetInt("map4beat", map4value, true) == 1)
@@ -150,11 +150,11 @@ canvas.enabled = false;
 		// Clearing a level with no replays adds to the streak; any replay resets it.
 		if (ReplayCounter.replay == 0)
 		{
-			OneSittingCounter.diedTimes++;
+			OneSittingCounter.clearedInARow++;
 		}
 		else
 		{
-			OneSittingCounter.diedTimes = 0;
+			OneSittingCounter.clearedInARow = 0;
 		}
 	}
 }

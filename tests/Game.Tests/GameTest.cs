@@ -18,7 +18,7 @@ public abstract class GameTest
         Engine.Reset();
         Scenes.Register();
         ScoreManager.score = ScoreManager.map1HS = ScoreManager.map2HS = ScoreManager.map3HS = ScoreManager.map4HS = 0;
-        ReplayCounter.replay = OneSittingCounter.diedTimes = 0;
+        ReplayCounter.replay = OneSittingCounter.clearedInARow = 0;
     }
 
     protected static void Play(params string[] commands)

@@ -64,7 +64,7 @@ public class LevelTests : GameTest
         Assert.Equal(1, Saved("map1beat"));
         Assert.Equal(score, Saved("Heli"));
         Assert.Equal(score, ScoreManager.score);
-        Assert.Equal(1, OneSittingCounter.diedTimes);
+        Assert.Equal(1, OneSittingCounter.clearedInARow);
 
         // The next map cleared with the shield up, then Exit: the menu has the map after it open.
         Play("wait 27.5", "click PlayerSheildIcon", "wait 5", "click Exit", "wait 2", "click Play", "wait 0.05");
@@ -79,14 +79,14 @@ public class LevelTests : GameTest
         Save("map1beat", 1);
         Save("map2beat", 1);
         Save("Heli", 999999);
-        OneSittingCounter.diedTimes = 3;
+        OneSittingCounter.clearedInARow = 3;
         Play("load Main", "wait 2", "click Play", "click map1", "wait 0.05", "hold Fire1", "wait 33", "click Replay", "wait 0.05");
         Assert.Equal("Heli", Scene);
         Assert.Equal(1, ReplayCounter.replay);
-        Assert.Equal(0, OneSittingCounter.diedTimes);
+        Assert.Equal(0, OneSittingCounter.clearedInARow);
 
         Play("wait 33", "click Next", "wait 0.05");
-        Assert.Equal(0, OneSittingCounter.diedTimes);
+        Assert.Equal(0, OneSittingCounter.clearedInARow);
         Assert.Equal(999999, Saved("Heli"));
     }
 
