@@ -7,6 +7,6 @@ public class AssumePosition : MonoBehaviour {
 	void Update ()
     {
         // Follows the host's position each frame but not its rotation.
-        transform.position = new Vector3(host.transform.position.x, host.transform.position.y, host.transform.position.z);
+        transform.position = host.transform.position;
 	}
 }

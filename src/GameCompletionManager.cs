@@ -41,10 +41,10 @@ public class GameCompletionManager : MonoBehaviour {
 
 	void Start () {
         // The value fields are never assigned, so each call passes 0.
-        map1won = ZPlayerPrefs.GetInt("map1beat", (map1value), true);
-        map2won = ZPlayerPrefs.GetInt("map2beat", (map2value), true);
-        map3won = ZPlayerPrefs.GetInt("map3beat", (map3value), true);
-        map4won = ZPlayerPrefs.GetInt("map4beat", (map4value), true);
+        map1won = ZPlayerPrefs.GetInt("map1beat", map1value, true);
+        map2won = ZPlayerPrefs.GetInt("map2beat", map2value, true);
+        map3won = ZPlayerPrefs.GetInt("map3beat", map3value, true);
+        map4won = ZPlayerPrefs.GetInt("map4beat", map4value, true);
 
         // A map opens only when the map before it has a flag of exactly 1, and map 1 is never
         // locked. Beating map 4 shows the "continued" text.

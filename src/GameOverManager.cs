@@ -146,7 +146,7 @@ public class GameOverManager : MonoBehaviour
         ReplayCounter.replay = 0;
         // map4value is never assigned, so 0 is passed. A map 4 flag of 1 sends the player to the
         // Ending.
-        if (ZPlayerPrefs.GetInt("map4beat", (map4value), true) == 1)
+        if (ZPlayerPrefs.GetInt("map4beat", map4value, true) == 1)
         {
             SceneManager.LoadSceneAsync("Ending");
         }

@@ -55,7 +55,6 @@ public class HomingMissile : ProjectileBase {
         gos = GameObject.FindGameObjectsWithTag(targetTag);
         GameObject closest = null;
         float distance = Mathf.Infinity;
-        Vector3 position = transform.position;
         foreach (GameObject go in gos)
         {
             Vector3 diff = go.transform.position - transform.position;

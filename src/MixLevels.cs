@@ -27,7 +27,7 @@ public class MixLevels : MonoBehaviour {
 		masterMixer.SetFloat ("sfxVol", sfxLvl * 3.0f);
 		// The lowest slider position, -8, would give -24 dB, so it goes down to -50 dB to mute.
 		if (aud.value == -8f) {
-			masterMixer.SetFloat ("sfxVol", sfxLvl = -50f);
+			masterMixer.SetFloat ("sfxVol", -50f);
 		}
 		PlayerPrefs.SetFloat ("AudioSlider", aud.value);
 	}
@@ -35,7 +35,7 @@ public class MixLevels : MonoBehaviour {
 	public void SetMusicLvl(float musicLvl){
 		masterMixer.SetFloat ("musicVol", musicLvl * 3.0f);
 		if (mus.value == -8f) {
-			masterMixer.SetFloat ("musicVol", musicLvl = -50f);
+			masterMixer.SetFloat ("musicVol", -50f);
 		}
 		PlayerPrefs.SetFloat ("MusicSlider", mus.value);
 	}

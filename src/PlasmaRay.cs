@@ -26,7 +26,7 @@ public class PlasmaRay : MonoBehaviour
     void Awake()
     {
 
-        shootableMask = LayerMask.GetMask(new string[] { "Shootable" });
+        shootableMask = LayerMask.GetMask("Shootable");
         gunLine = GetComponent<LineRenderer>();
     }
 

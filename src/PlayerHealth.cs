@@ -314,8 +314,8 @@ public class PlayerHealth : MonoBehaviour                           // Controls 
         // Switching off kinematic hands the aircraft to physics so gravity pulls it down.
         rb.isKinematic = false;
         rb.detectCollisions = true;
-        shellsR.GetComponent<ParticleSystem>().Stop();
-        shellsL.GetComponent<ParticleSystem>().Stop();
+        shellsR.Stop();
+        shellsL.Stop();
 
         deathFire.Play();
 

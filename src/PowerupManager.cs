@@ -126,7 +126,7 @@ public class PowerupManager : MonoBehaviour
 		if (!apQuit)
 		{
 		if (ExplosivePrefab != null) {
-			GameObject ExplosionInstance = (GameObject)Instantiate(ExplosivePrefab, transform.position, Quaternion.identity);
+			GameObject ExplosionInstance = Instantiate(ExplosivePrefab, transform.position, Quaternion.identity);
 			// The explosion instance is removed after the main duration of the particles.
 			Destroy (ExplosionInstance.gameObject, particles.main.duration);
 			}
